@@ -138,7 +138,7 @@ public class QuestManager : MonoBehaviour
 
 	void Start ()
 	{
-		
+		Time.timeScale = 1;
 		aiset = FindObjectOfType (typeof(AIsetC)) as AIsetC;
 		wtchvid = FindObjectOfType (typeof(watchvideo)) as watchvideo;
 		jse = FindObjectOfType (typeof(JoystickEvent)) as JoystickEvent;
@@ -263,9 +263,7 @@ public class QuestManager : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.Android )
 		{
-			// GetKey is true on every frame the key is held, so pause flips once per frame while
-			// Escape stays down.
-			if (Input.GetKey (KeyCode.Escape)) 
+			if (Input.GetKeyDown (KeyCode.Escape)) 
 			{
 				if (pause) 
 				{
@@ -349,12 +347,15 @@ public class QuestManager : MonoBehaviour
 					timerCount=140;
 				}
 			}
-			// This only checks time; nothing in this method lowers it. TimeUp runs once, because
+			// TimeRoutine lowers time by one and sets decreaseTime again. TimeUp runs once, because
 			// decreaseTime stays false until TimeUpRoutine sets it again.
 			if(!pause&&decreaseTime){
 				if (time <= 1) {
 					TimeUp ();
 					decreaseTime = false;
+				}
+				else {
+					StartCoroutine (TimeRoutine ());
 				}
 			}
 			if (Input.GetKeyDown (KeyCode.L)) 
@@ -430,10 +431,8 @@ public class QuestManager : MonoBehaviour
 					startQuest=false;
 					print (score);
 					questSuccessfull ();
+					StartCoroutine (Add2 ());
 				}
-				// For quests 6, 8, 9 and 10 the ad coroutine sits outside the model check. It
-				// starts on every frame the score test passes, whatever the active model.
-				StartCoroutine (Add2 ());
 			}
 			if(questId == 7 && score>=280)
 			{
@@ -455,8 +454,8 @@ public class QuestManager : MonoBehaviour
 					allowTimer = false;
 					print (score);
 					questSuccessfull();
+					StartCoroutine(Add4 ());
 				}
-				StartCoroutine(Add4 ());
 
 			}
 			if(questId==9&&score>=280)
@@ -467,8 +466,8 @@ public class QuestManager : MonoBehaviour
 					allowTimer = false;
 					print (score);
 					questSuccessfull ();
+					StartCoroutine(Add5 ());
 				}
-				StartCoroutine(Add5 ());
 				
 			}
 			if (questId == 10 && score >= 180) 
@@ -478,8 +477,8 @@ public class QuestManager : MonoBehaviour
 					startQuest = false;
 					print (score);
 					questSuccessfull ();
+					StartCoroutine(Add1 ());
 				}
-				StartCoroutine(Add1 ());
 			}
 			// Quests 11 to 15 finish only when every target amount is zero. There is no score
 			// test.
@@ -917,10 +916,14 @@ public class QuestManager : MonoBehaviour
 		}
 		if(questId==8)
 		{
+			allowTimer = true;
+			timerLabel.gameObject.SetActive (true);
 			StartCoroutine (waitForCutScene (4));  
 		}
 		if(questId==9)
 		{
+			allowTimer = true;
+			timerLabel.gameObject.SetActive (true);
 			StartCoroutine (waitForCutScene (4));  
 		}
 		if (questId == 10) {
@@ -1204,8 +1207,8 @@ public class QuestManager : MonoBehaviour
 	{
 		Application.OpenURL ("market://details?id=" +Adpack.PACKAGE_NAME);
 		rateBox.gameObject.SetActive (false);
-		// Rating also advances the saved quest before the scene moves on.
-		startNext ();
+		// showSuccessBox has already advanced the saved quest, so this only moves on to it.
+		hideSuccessStartNext ();
 		Time.timeScale = 1;
 	}
 	public void Restart ()
@@ -1245,6 +1248,8 @@ public class QuestManager : MonoBehaviour
 	{
 		playerList[gameplay.count].GetComponent<StatusC>().Revive ();
 		gameOver.gameObject.SetActive (false);
+		Time.timeScale = 1;
+		ShowJoystick ();
 	}
 	public void showGameOver()
 	{
@@ -1430,7 +1435,7 @@ public class QuestManager : MonoBehaviour
 	}
 	/// <summary>
 	/// Doubles the joystick's forward speed from 10 to 20 and plays the model's animation at 1.6
-	/// times speed. speeddown restores both values but leaves parti1 active.
+	/// times speed. speeddown restores both values and turns parti1 off.
 	/// </summary>
 	public void speedup()
 	{
@@ -1444,6 +1449,7 @@ public class QuestManager : MonoBehaviour
 		joystick1.speed.y = 10;
 		players[gameplay.count].GetComponent<AttackTriggerC>().mainModel.GetComponent<Animator>().speed=1f;
 		runfast = false;
+		parti1.SetActive (false);
 	}
 	/// <summary>
 	/// Skipping quest 4 unlocks car1 and skipping quest 7 unlocks car2. This is one step after the

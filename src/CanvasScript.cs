@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CanvasScript : MonoBehaviour
+{
+	public void TimeUpStartAgain ()
+	{
+		QuestManager.score = 0;
+	}
+}

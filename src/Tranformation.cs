@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Tranformation : MonoBehaviour
+{
+	public bool flying;
+}

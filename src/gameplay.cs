@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class gameplay : MonoBehaviour
+{
+	public static int count;
+}
