@@ -155,13 +155,14 @@ public class QuestManagerTests
 	[Fact]
 	public void SuccessNeedsADogModelAndMissionFourItsTargets ()
 	{
-		Level ("Quest=0");
+		Level ("Quest=10", "android");
 		gameplay.count = 2;
 		Program.Load ();
 		Program.Run (0.05f);
-		QuestManager.score = 200;
-		Program.Run (0.1f);
+		QuestManager.score = 180;
+		Program.Run (1.6f);
 		Assert.Equal (0, PlayerPrefs.GetInt ("TotalScore"));
+		Assert.DoesNotContain ("Unity Ads video", log.ToString ());
 		QuestManager quest = Briefed ("Quest=4");
 		quest.targetKilled (Program.Find ("Wolf"));
 		quest.targetKilled (Program.Find ("Wolf"));
