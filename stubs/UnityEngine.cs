@@ -511,7 +511,6 @@ namespace UnityEngine
 
 	public enum ScreenOrientation
 	{
-		Portrait,
 		LandscapeLeft
 	}
 
