@@ -313,9 +313,9 @@ public class QuestManager : MonoBehaviour
 						admob.Admob.Instance ().showInterstitial ();
 					}
 				}
-				// Pause only turns on while fewer than two targets are finished. Otherwise Escape
-				// always turns it off.
-				if (pause == false&&counter<2) 
+				// Off Android, pause only turns on while fewer than two targets are finished, and
+				// Escape otherwise turns it off. On Android the pause window's handler flips it.
+				else if (pause == false&&counter<2) 
 				{
 					pause = true;
 				} 

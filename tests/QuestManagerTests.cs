@@ -251,13 +251,16 @@ public class QuestManagerTests
 	}
 
 	[Fact]
-	public void AndroidEscapeOpensThePauseWindow ()
+	public void AndroidEscapeOpensAndClosesThePauseWindow ()
 	{
 		Briefed ("Quest=0", "android");
 		Program.Press (KeyCode.Escape);
 		Program.Run (0.1f);
 		Assert.True (On ("pauseWindow"));
 		Assert.Equal (0, Time.timeScale);
+		Program.Press (KeyCode.Escape);
+		Assert.False (On ("pauseWindow"));
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]
