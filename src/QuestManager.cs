@@ -680,6 +680,7 @@ public class QuestManager : MonoBehaviour
 			skip_count++;
 		} else if (skip_count == 1) {
 			skipWindow.gameObject.SetActive (true);
+			skip_count++;
 		} else {
 			Invoke ("showGameOver", 3);
 		}
