@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour> ();
 		internal static List<Action> callbacks = new List<Action> ();
 		internal static HashSet<KeyCode> keys = new HashSet<KeyCode> ();
-		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode> ();
 		internal static double now;
 		static List<Routine> routines = new List<Routine> ();
 		static List<Routine> invokes = new List<Routine> ();
@@ -49,9 +48,6 @@ namespace UnityEngine
 		public static void Press (KeyCode key, float dt)
 		{
 			keys.Add (key);
-			keysDown.Add (key);
-			Step (dt);
-			keysDown.Clear ();
 			Step (dt);
 			keys.Clear ();
 		}
@@ -497,7 +493,7 @@ namespace UnityEngine
 
 		public static bool GetKeyDown (KeyCode key)
 		{
-			return Engine.keysDown.Contains (key);
+			return Engine.keys.Contains (key);
 		}
 	}
 
