@@ -259,7 +259,7 @@ public class QuestManager : MonoBehaviour
 		// Shows progress only up to the quest's goal, so the label stays at its goal once score
 		// passes it. questId must be a valid index into scorecheck.
 		if (score <= scorecheck [questId]) {
-			textscr.text = string.Empty + score + "/" + scorecheck [questId];
+			textscr.text = score + "/" + scorecheck [questId];
 		}
 		if (Application.platform == RuntimePlatform.Android )
 		{
