@@ -803,10 +803,6 @@ public class QuestManager : MonoBehaviour
 	}
 	void settingPositions(int quest)
 	{
-		// These Euler angles are read but not used afterwards.
-		float x = players [gameplay.count].gameObject.transform.eulerAngles.x;
-		float y = players [gameplay.count].gameObject.transform.eulerAngles.y;
-		float z = players [gameplay.count].gameObject.transform.eulerAngles.z;
 		// The arrow is turned on for every quest, and quest 10 turns it back off below.
 		arrow[gameplay.count].gameObject.SetActive(true);
 		if(quest==0)
